@@ -69,6 +69,8 @@ public class ShopController : MonoBehaviour {
         paisActual = PlayerPrefs.GetString("pais", "Basic" );
 
         arrayOfRopa = PlayerPrefsX.GetIntArray("EquipacionesArray");
+        arrayOfJugador = new int[numJugadores];
+        arrayOfJugador[0] = 1;
 
         // Start and target are the same, so the lineup stays still until girarTienda sets a new
         // target.
@@ -194,7 +196,7 @@ public class ShopController : MonoBehaviour {
         barraEquipacion.SetActive(true);
         // Scrolls the kit bar back to its start.
         sb.value = 0;
-        modoTemporal = 2;
+        modoTemporal = 0;
     }
 
 
