@@ -4,7 +4,7 @@ public class JugadorMotionScript : MonoBehaviour
 {
     private Vector3 touchPosition;
 
-    private void FixedUpdate()
+    private void Update()
     {
         //TOCAR EN PANTALLA
         //Aun no se ha pulsado el objetivo
