@@ -22,7 +22,7 @@ public class FollowTrail : MonoBehaviour
     void Update()
     {
 
-        transform.position = new Vector3(bola.transform.position.x, bola.transform.position.y, bola.transform.position.z);
+        transform.position = bola.transform.position;
 
     }
 }

@@ -39,7 +39,7 @@ public class JugadorMotionScript : MonoBehaviour
                     float newPosition = touchPosition.x - Input.mousePosition.x;
                     // One pixel of drag is one degree of yaw; dragging left turns positive around
                     // up.
-                    transform.Rotate(Vector3.up * newPosition * 1);
+                    transform.Rotate(Vector3.up * newPosition);
                     // Resetting the reference makes the rotation follow per-step movement, not
                     // total drag distance.
                     touchPosition = Input.mousePosition;

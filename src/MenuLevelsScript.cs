@@ -25,7 +25,6 @@ public class MenuLevelsScript : MonoBehaviour
     private void Awake(){
         AudioManager.instance.musicaMenu_Play();
 
-        arrayOfIntsRecibido = new int[50];
         arrayOfIntsRecibido = PlayerPrefsX.GetIntArray("EstrellasArray");
             // If the saved star array comes back empty, fifty zeros are stored and read back, so
             // every index below 50 can be read.
@@ -70,7 +69,7 @@ public class MenuLevelsScript : MonoBehaviour
             for(int j = 0; j < buttons[i].GetComponentsInChildren<Image>().Length; j++){
                 buttons[i].GetComponentsInChildren<Image>()[j].color = new Color (1f, 1f, 1f, 1f);
             }
-            buttons[i].gameObject.transform.GetChild(1).gameObject.SetActive(true);
+            buttons[i].transform.GetChild(1).gameObject.SetActive(true);
             Debug.Log(arrayOfIntsRecibido[i]);
             // Child 2 of a button holds three star images, lit from index 2 down: two stars light
             // children 2 and 1. Values other than 1 to 3 leave the sprites as they are.

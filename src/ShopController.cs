@@ -152,7 +152,7 @@ public class ShopController : MonoBehaviour {
             {
                 preciosRopa[i].gameObject.SetActive(false);
                 Color x = buttonsRopa[i].image.color;
-                buttonsRopa[i].image.color = new Color(x.r, x.g, x.b, 1); ;
+                buttonsRopa[i].image.color = new Color(x.r, x.g, x.b, 1);
             }
         }
     }
